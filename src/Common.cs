@@ -20,6 +20,13 @@ public enum MvCategoly
     Tag
 }
 
+public enum Body
+{
+    Head = 0,
+    Arm,
+    Leg
+}
+
 public enum PhysicalPalam
 {
     Mustle = 0,
