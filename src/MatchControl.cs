@@ -91,6 +91,7 @@ public class MatchControl : MonoBehaviour
         }else{
             CoverCanvas.SetActive(true);
             //オートで最後まで試合して結果を出す
+            MainRing.MatchMode[0] = MainRing.MatchMode[1] = Mode.Calc;
             DispCtrl = DisplayMode.AutoTurnStart;
             CalcOnlyMode();
         }

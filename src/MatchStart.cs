@@ -106,6 +106,7 @@ public class MatchStart : MonoBehaviour
         return;
     }
     public void PushMatchstartButton(){
+        MatchDayStatus.CurMatchStatus.WatchMode = Watch;
         SceneManager.LoadScene("MatchScene");        
     }
 
@@ -135,7 +136,7 @@ public class MatchStart : MonoBehaviour
 
     //観戦変更ボタン
     public void PushWatchButton(){
-        // This flag only changes the label and is never written to the bout's WatchMode.
+        // The flag becomes the bout's WatchMode when the bout starts.
         if(Watch ==true){
             Watch =false;
             WatchButtonText.GetComponent<Text>().text = "非観戦";
