@@ -278,7 +278,16 @@ public class Tournament_Main : MonoBehaviour
     // ブロック勝ち上がりチームに王冠をつける
     public void SetCrownImage(int z)
     {
-
+        // 最終試合(Ａ:12、Ｂ:13、決勝:14)の勝者の名前の位置に王冠を置く
+        int j = 12 + z;
+        bool played = (z < 2) ? PastMatch[TournamentStatus.PastRound] == 7 : TournamentStatus.PastRound == 4;
+        Image_Crown.SetActive(played);
+        if (played)
+        {
+            int team = TournamentStatus.Matchup[j, TournamentStatus.Winside[j] ? 0 : 1];
+            int label = (z < 2) ? (team % 8) * 2 : (TournamentStatus.Winside[j] ? 16 : 18);
+            Image_Crown.GetComponent<Transform>().localPosition = Text_Team[label].GetComponent<Transform>().localPosition;
+        }
     }
 
 
