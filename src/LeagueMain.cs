@@ -32,9 +32,12 @@ public class LeagueMain : MonoBehaviour
             // Increment only after recording. SetLeagueResult uses PastDay as the Matchup row of
             // the day just played.
             LeagueStatus.PastDay++;
+            if(LeagueStatus.PastDay == 7 && LeagueStatus.Teams == 16) {
+                SetFinal(); // 16チームは両組の首位で決勝
+            }
         }
         // 条件を満たせば優勝者表示に、そうでなければ総当たり表を1組から表示
-        if(LeagueStatus.PastDay >= 7 && TournamentStatus.Teams == 16) {
+        if(LeagueStatus.PastDay >= 7 && LeagueStatus.Teams == 16) {
             DisplayTable(2);
         }
         else {
@@ -68,6 +71,24 @@ public class LeagueMain : MonoBehaviour
         }
         LeagueStatus.PastDay = 0;
     }
+
+    // 16チームの決勝を用意する。各組の首位（同点なら枠番号の小さい方）が8日目に対戦
+    public void SetFinal() {
+        League final = new League();
+        final.InitLeague();
+        final.Matchup = new int[8, 4, 2];
+        final.Matchup[7, 0, 1] = 1;
+        for(int lno = 0; lno < 2; lno++) {
+            int top = 0;
+            for(int i = 1; i < 8; i++) {
+                if(LeagueStatus.LeagueZone[lno].TotalPoint[i] > LeagueStatus.LeagueZone[lno].TotalPoint[top]) {
+                    top = i;
+                }
+            }
+            final.Participants[lno] = LeagueStatus.LeagueZone[lno].Participants[top];
+        }
+        LeagueStatus.LeagueZone[2] = final;
+    }
     
     public void SetLeagueResult() {
         for(int i = 0; i < LeagueStatus.CurMatchNum; i++) {
@@ -82,6 +103,9 @@ public class LeagueMain : MonoBehaviour
             else { // LeagueStatus.CurMatchNum == 8
                 lno = i%2;
                 tno = i/2;
+            }
+            if(LeagueStatus.PastDay == 7) {
+                lno = 2; // 決勝
             }
             // win and lose are only the two Matchup slots, not the outcome. The outcome comes from
             // winside.
@@ -154,6 +178,10 @@ public class LeagueMain : MonoBehaviour
     public void SetTeamText(int z) {
         for(int i = 0; i < 8; i++) {
             Team t_st = LeagueStatus.LeagueZone[z].Participants[i];
+            if(t_st == null) { // 決勝は2チームのみ
+                Text_Team[i].GetComponent<Text>().text = "";
+                continue;
+            }
             if(LeagueStatus.Type == 1) {
                 // Font size shrinks as the label lengthens from one full name to two or three
                 // short names.
@@ -200,7 +228,8 @@ public class LeagueMain : MonoBehaviour
     // 各チームの得点表示
     public void DisplayPoint(int z) {
         for(int i = 0; i < 8; i++) {
-            Text_TeamPoints[i].GetComponent<Text>().text = LeagueStatus.LeagueZone[z].TotalPoint[i].ToString();
+            // 決勝(z=2)に得点はない
+            Text_TeamPoints[i].GetComponent<Text>().text = z == 2 ? "" : LeagueStatus.LeagueZone[z].TotalPoint[i].ToString();
         }
     }
 
@@ -312,6 +341,9 @@ public class LeagueMain : MonoBehaviour
         MatchDayStatus.MaxSpectator *= 1000;
         // 16チームなら毎日8試合、8チームなら1日4試合
         MatchDayStatus.MatchNumbers = (LeagueStatus.Teams)/2;
+        if(LeagueStatus.PastDay == 7) {
+            MatchDayStatus.MatchNumbers = 1; // 決勝は1試合
+        }
         // This count is kept so SetLeagueResult loops over the same number of bouts when this
         // screen is entered again.
         LeagueStatus.CurMatchNum = MatchDayStatus.MatchNumbers;
@@ -340,6 +372,9 @@ public class LeagueMain : MonoBehaviour
                 if(LeagueStatus.Teams == 16) {
                     lno = i%2;
                     tno = i/2;
+                }
+                if(LeagueStatus.PastDay == 7) {
+                    lno = 2; // 決勝
                 }
                 // Matchup gives a slot index, and the wrestler is read from the team in that slot.
                 MatchDayStatus.TodayMatch[i].SetWrestlerStr[0,j] = LeagueStatus.LeagueZone[lno].Participants[LeagueStatus.LeagueZone[lno].Matchup[LeagueStatus.PastDay,tno,0]].member[j];

@@ -20,13 +20,14 @@ public class LeagueStatus
     /// </summary>
     public static int Type = 1; // タッグとかか。1 ソロ、2 タッグ、3 ユニット。
     /// <summary>
-    /// While the league runs, this is also the Matchup row (0 to 6) for the day being played.
+    /// While the league runs, this is also the Matchup row (0 to 6, and 7 for the 16-team final) for
+    /// the day being played.
     /// </summary>
     public static int PastDay = 0; // 経過した日数
     /// <summary>
-    /// There are two slots because 16 teams is the largest league.
+    /// Two groups for 16 teams, the largest league, and slot 2 for their final.
     /// </summary>
-    public static League[] LeagueZone = new League[2];
+    public static League[] LeagueZone = new League[3];
     /// <summary>
     /// Set before each match day and read back after it.
     /// </summary>
