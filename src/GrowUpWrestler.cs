@@ -98,7 +98,10 @@ public class GrowUpWrestler : MonoBehaviour {
     }
 
     public void SetWrestlerText() {
-
+        TextAsset textAsset_wrestler = new TextAsset();
+        textAsset_wrestler = Resources.Load("Text/Wrestler", typeof(TextAsset)) as TextAsset;
+        WrDefault = textAsset_wrestler.text.Split('\n');
+        DefaultWrestlerString = WrDefault[0];
     }
     public void SetMoveTextData() {
         TextAsset textAsset_move = new TextAsset();
@@ -108,6 +111,12 @@ public class GrowUpWrestler : MonoBehaviour {
     public void SettingWrestler() {
         DefWr = new Wrestler();
         GrowWr = new Wrestler();
+        // 育成デモ：キャストがいなければ最初の選手を育てる
+        if (NovelControl.MainCast[NovelControl.CullentCast] == null) {
+            GrowUpWrestlerString = DefaultWrestlerString;
+            NovelControl.MainCast[NovelControl.CullentCast] = new Wrestler();
+            NovelControl.MainCast[NovelControl.CullentCast].setparam(GrowUpWrestlerString);
+        }
         // Both start from the same cast member. DefWr is the baseline for minus checks, red marks
         // and reset, while GrowWr takes the edits.
         DefWr.CopyData(NovelControl.MainCast[NovelControl.CullentCast]);

@@ -59,6 +59,8 @@ public class TitleManager : MonoBehaviour
         GameControl.Game = 4;
         // ストーリーモード試合開始
         NovelControl.StoryNo = 1;
+        // キャストはストーリーのDF行で最初から数え直す
+        NovelControl.GrowCast = 0;
         SceneManager.LoadScene("NovelPart");
         
     }
