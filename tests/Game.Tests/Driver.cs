@@ -29,6 +29,17 @@ public static class Driver
 
     public static List<string> Screen => Play.Screen();
 
+    // On the tournament and league setup screen: every slot filled in pick order, then confirmed.
+    public static void FillSlotsAndConfirm()
+    {
+        TournamentSet set = Script<TournamentSet>();
+        for (int i = 0; i < set.Member * set.MatchType; i++)
+        {
+            Click("PushWrestlerButton " + i);
+        }
+        Click("PushStartButton", "PushConfirmButton");
+    }
+
     // The text on the screen after "Field: ", or null when it is not shown.
     public static string Shown(string field)
     {

@@ -8,12 +8,7 @@ public class LeagueTests
     {
         Title();
         Click("PushLeagueButton", "PushMatchTypeButton " + type);
-        TournamentSet set = Script<TournamentSet>();
-        for (int i = 0; i < set.Member * set.MatchType; i++)
-        {
-            Click("PushWrestlerButton " + i);
-        }
-        Click("PushStartButton", "PushConfirmButton");
+        FillSlotsAndConfirm();
         Assert.Equal("LeagueScene", Scene);
     }
 

@@ -10,17 +10,12 @@ public class TournamentTests
     {
         Title();
         Click("PushTournamentButton", "PushMatchTypeButton " + type);
-        TournamentSet set = Script<TournamentSet>();
         if (TournamentDefault.OneDay != oneDay)
         {
             Click("PushOneDaySetButton");
         }
         Assert.Equal(oneDay ? "Yes" : "No", Shown("OneDayText"));
-        for (int i = 0; i < set.Member * set.MatchType; i++)
-        {
-            Click("PushWrestlerButton " + i);
-        }
-        Click("PushStartButton", "PushConfirmButton");
+        FillSlotsAndConfirm();
         Assert.Equal("TournamentScene", Scene);
     }
 
@@ -132,6 +127,18 @@ public class TournamentTests
         }
     }
 
+    // Plays a round, then puts each team label at x = its index, so the crown's place names its label.
+    private static Tournament_Main PlaceLabels()
+    {
+        PlayRound();
+        Tournament_Main main = Script<Tournament_Main>();
+        for (int i = 0; i < 20; i++)
+        {
+            main.Text_Team[i].GetComponent<Transform>().localPosition = new Vector3(i, 0, 0);
+        }
+        return main;
+    }
+
     [Fact]
     public void CrownSitsAtTheWinnerOfEachViewsLastMatch()
     {
@@ -142,12 +149,7 @@ public class TournamentTests
         main = Script<Tournament_Main>();
         Click("DisplayRound 0");
         Assert.False(main.Image_Crown.activeSelf);
-        PlayRound();
-        main = Script<Tournament_Main>();
-        for (int i = 0; i < 20; i++)
-        {
-            main.Text_Team[i].GetComponent<Transform>().localPosition = new Vector3(i, 0, 0);
-        }
+        main = PlaceLabels();
         for (int z = 0; z < 2; z++)
         {
             Click("DisplayRound " + z);
@@ -157,12 +159,7 @@ public class TournamentTests
         }
         Click("DisplayRound 2");
         Assert.False(main.Image_Crown.activeSelf);
-        PlayRound();
-        main = Script<Tournament_Main>();
-        for (int i = 0; i < 20; i++)
-        {
-            main.Text_Team[i].GetComponent<Transform>().localPosition = new Vector3(i, 0, 0);
-        }
+        main = PlaceLabels();
         Click("DisplayRound 2");
         Assert.Equal(TournamentStatus.Winside[14] ? 16 : 18, main.Image_Crown.GetComponent<Transform>().localPosition.x);
     }
