@@ -143,10 +143,9 @@ public class TournamentTests
     public void CrownSitsAtTheWinnerOfEachViewsLastMatch()
     {
         Setup(1, true);
+        PlayRound();
+        PlayRound();
         Tournament_Main main = Script<Tournament_Main>();
-        PlayRound();
-        PlayRound();
-        main = Script<Tournament_Main>();
         Click("DisplayRound 0");
         Assert.False(main.Image_Crown.activeSelf);
         main = PlaceLabels();
