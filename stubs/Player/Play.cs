@@ -79,7 +79,8 @@ public static class Play
         }
     }
 
-    // The screen: the scene's name, then one line per shown object that shows something, in field order.
+    // The screen: the scene's name, then one line per shown object that shows something, in field order;
+    // a shown object that a script has toggled and that shows nothing prints as its label alone.
     public static List<string> Screen()
     {
         List<string> lines = new List<string> { "[" + SceneManager.CurrentScene + "]" };
@@ -122,6 +123,10 @@ public static class Play
         else if (image != null && image.sprite != null)
         {
             lines.Add(label + ": " + image.sprite.name);
+        }
+        else if (shown.toggled)
+        {
+            lines.Add(label);
         }
     }
 }

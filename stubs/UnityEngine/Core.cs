@@ -33,9 +33,13 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; }
 
+        // Set once a script has shown or hidden the object; the scene would decide the others.
+        public bool toggled { get; private set; }
+
         public void SetActive(bool value)
         {
             activeSelf = value;
+            toggled = true;
         }
 
         // Every object carries the component a script asks for: it is made at the first ask.

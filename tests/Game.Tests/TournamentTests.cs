@@ -97,7 +97,7 @@ public class TournamentTests
         Assert.Equal(set.Wrestler[9], Shown("WrestlerSlotText[1]"));
         Click("PushResetButton");
         Assert.Equal(0, set.Selected);
-        Assert.DoesNotContain(Screen, l => l.StartsWith("WrestlerSlotText"));
+        Assert.DoesNotContain(Screen, l => l.StartsWith("WrestlerSlotText") && l.Contains(": "));
         Click("PushShuffleButton");
         Assert.Equal("Yes", Shown("ShuffleText"));
         Click("PushGotoMatchSelectButton", "PushMatchTypeButton 0", "PushGotoTitleButton");
