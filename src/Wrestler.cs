@@ -259,9 +259,11 @@ public class Wrestler{
             for(int m=0;m<6;m++){
                 MoveID[k,m]=orig.MoveID[k,m];
                 MoveRank[k,m]=orig.MoveRank[k,m];
-                // Moves entries are shared by reference with orig, so changes to one wrestler's
-                // moves show on the other.
-                Moves[k,m]=orig.Moves[k,m];
+                // Each wrestler gets its own copy of each move, as setparam builds them.
+                Moves[k,m]=new WrestlingMove();
+                Moves[k,m].setparam(MatchControl.MvDefault[MoveID[k,m]]);
+                Moves[k,m].rank=orig.Moves[k,m].rank;
+                Moves[k,m].SP=orig.Moves[k,m].SP;
             }
         }
         SPCat=orig.SPCat;

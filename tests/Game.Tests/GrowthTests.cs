@@ -87,5 +87,15 @@ public class GrowthTests
         Assert.Equal(before, Slots(grow.GrowWr, 1));
         Assert.Equal(grow.DefWr.SPCat, grow.GrowWr.SPCat);
         Assert.Equal("◎", Shown("SelectCatText[0]"));
+
+        // A rank change on a move she came with is undone too, on the screen and in the move the bouts read.
+        Click("PushRankChangeButton", "PushMoveButton 0", "PushMvRankButton 1");
+        Assert.Equal("2", Shown("MoveRankText[0]"));
+        Assert.Equal(195, grow.WrAP);
+        Click("PushReset");
+        Assert.Equal("1", Shown("MoveRankText[0]"));
+        Assert.Equal(200, grow.WrAP);
+        Click("PushNextSceneButton");
+        Assert.Equal(1, NovelControl.MainCast[0].Moves[0, 0].rank);
     }
 }
