@@ -20,6 +20,7 @@ public class GrowUpWrestler : MonoBehaviour {
     public int CullentCat = 0;//選択中の技分類
 
     public WrestlingMove[] NewMove = new WrestlingMove[14];//習得可能技リスト格納用
+    public int[] NewMoveListNo = new int[14];//習得可能技選択ボタンごとのリスト番号
 
     public bool[] AttPlus = new bool[5];//育てる選手の攻撃能力値が増加できるか
     public bool[] AttMinus = new bool[5];//育てる選手の攻撃能力値が増加しているか
@@ -419,6 +420,7 @@ public class GrowUpWrestler : MonoBehaviour {
         for (int i = 0; i < 14; i++) {
             if (NewMove[i].name != "" && NewMove[i].able_obtain == 1) {
                 NewMoveButton[listno].SetActive(true);
+                NewMoveListNo[listno] = i;
                 NewMoveNameText[listno].GetComponent<Text>().text = NewMove[i].name;
                 string rangestr = "";
 
@@ -434,7 +436,7 @@ public class GrowUpWrestler : MonoBehaviour {
         }
     }
     public void PushNMoveSelectButton(int id) {
-        SelectMove = NewMove[id];
+        SelectMove = NewMove[NewMoveListNo[id]];
         NewMoveMode = true;
         KillNewMoveList();
         DisplayMvRankList();
@@ -570,6 +572,8 @@ public class GrowUpWrestler : MonoBehaviour {
             // A new move may not be placed over the slot holding the signature move.
             if (CullentCat != GrowWr.SPCat || id != GrowWr.SPMv) {
                 SetNewMove(id);
+                // Inserting can shift the signature move within its category.
+                SetSPID();
                 // The cost depends on the chosen rank: rank 1 costs 10 and rank 9 costs 26.
                 WrAP -= NewRankAP[SelectMove.rank - 1];
                 CalcValue();
@@ -595,7 +599,7 @@ public class GrowUpWrestler : MonoBehaviour {
         else if (SPMoveMode) {
             // Changing the signature move costs 10 points. The chosen move is also copied into row
             // 6, slot 0.
-            if (CullentCat != GrowWr.SPCat || id != GrowWr.SPMv || CullentCat < 5) {
+            if ((CullentCat != GrowWr.SPCat || id != GrowWr.SPMv) && CullentCat < 5 && GrowWr.MoveID[CullentCat, id] != 0) {
                 GrowWr.Moves[6, 0] = GrowWr.Moves[CullentCat, id];
                 GrowWr.MoveID[6, 0] = GrowWr.MoveID[CullentCat, id];
                 GrowWr.MoveRank[6, 0] = GrowWr.MoveRank[CullentCat, id];
@@ -689,8 +693,9 @@ public class GrowUpWrestler : MonoBehaviour {
         RankChangeMode = true;
     }
     public void SetSPID() {
-        int saveCat = 0;
-        int saveNum = 0;
+        // A signature outside categories 0-4 stays where it is.
+        int saveCat = GrowWr.SPCat;
+        int saveNum = GrowWr.SPMv;
 
         for (int i = 0; i < 5; i++) {
             for (int m = 0; m < 6; m++) {

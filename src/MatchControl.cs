@@ -974,9 +974,6 @@ public class MatchControl : MonoBehaviour
 
     public void SetDuelResult(){
 
-        // OppSide is taken from winside as it stands before CompareParam writes the new winner
-        // below.
-        Side OppSide = OpponentSide(CullentTurn.winside);
         // Order matters. CompareParam fixes winside and attackmove, and JudgeCounter may swap
         // both, before damage, blood, position and the fall are worked out from them.
         SetMatchUp();
@@ -986,6 +983,8 @@ public class MatchControl : MonoBehaviour
         if(CullentTurn.attackmove.counter != 0){//カウンター持ちのみ
             JudgeCounter();
         }
+        // OppSide is this turn's defender, once CompareParam and JudgeCounter have fixed winside.
+        Side OppSide = OpponentSide(CullentTurn.winside);
         //ダメージを決定
         CalcAttack();
         CalcReduceHP();
@@ -2634,6 +2633,12 @@ public class MatchControl : MonoBehaviour
             SetResult();
             //終了判定
             if(CullentTurn.fallcount == 6 ||  CullentTurn.callgiveup == true){
+                DispCtrl = DisplayMode.MatchFinish;
+                break;
+            }
+            //カード回数がオーバーしたら試合終わり
+            if(MatchDayStatus.CurMatchStatus.LimitTurn != 0 && MainRing.turn >= MatchDayStatus.CurMatchStatus.LimitTurn){
+                MainRing.timeup = true;
                 DispCtrl = DisplayMode.MatchFinish;
                 break;
             }

@@ -91,8 +91,7 @@ public class NovelPart : MonoBehaviour
     public string[] LineStr = new string[30];
     /// <summary>
     /// Runs script lines until one needs the player: TX, SB, MA, GR, TS, an unknown tag, or a
-    /// trailing "N" on BG, PR or PD stops the loop. A "?" line never advances LineNum, so reaching
-    /// one loops forever.
+    /// trailing "N" on BG, PR or PD stops the loop. A "?" line is passed over.
     /// </summary>
     public void PushMainButton()
     {
@@ -256,7 +255,8 @@ public class NovelPart : MonoBehaviour
                 LineNum = int.Parse(LineStr[1]);
             }
             else if (LineStr[0] == "?")
-            {                    
+            {
+                LineNum++;
             }
             else
             {

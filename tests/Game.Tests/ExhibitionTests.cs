@@ -123,8 +123,10 @@ public class ExhibitionTests
         Assert.Contains("○", new[] { Shown("Text_Redwin[0]"), Shown("Text_Bluewin[0]") });
     }
 
-    [Fact]
-    public void TurnLimitEndsAWatchedBoutInADraw()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TurnLimitEndsABoutInADraw(bool watched)
     {
         Bouts.Exhibition("ClickSingle", new[] { 14 }, new[] { 15 });
         Click("PushMatchstartButton", "PushMatchModeButton 0", "PushMatchModeButton 0", "PushMatchModeButton 0");
@@ -132,17 +134,55 @@ public class ExhibitionTests
         bout.LimitTurn = 3;
         for (int side = 0; side < 2; side++)
         {
-            // Nobody can be pinned or give up at full strength.
+            // Nobody can be pinned or give up at this strength within the limit.
             Wrestler w = bout.SetWrestlerStr[side, 0];
-            w.Max_HP = w.HP = w.MAX_HPArm = w.HPArm = w.MAX_HPLeg = w.HPLeg = 1000000;
+            w.Max_HP = w.HP = w.MAX_HPArm = w.HPArm = w.MAX_HPLeg = w.HPLeg = 10000;
+        }
+        if (!watched)
+        {
+            Click("PushWatchButton");
         }
         Click("PushMatchstartButton");
-        MatchControl match = Bouts.PlayOut();
-        Assert.Equal(3, match.MainRing.turn);
+        if (watched)
+        {
+            Bouts.PlayOut();
+            Assert.StartsWith("時間切れ引き分け", Shown("FinishHoldText"));
+            Assert.Null(Shown("win_lose[0]"));
+            Assert.Equal("2分 15秒", Shown("MatchTimeText"));
+            Click("PushReturnButton");
+        }
+        Assert.Equal("MatchDayList", Scene);
+        Assert.Equal(4, bout.MatchTime);
         Assert.Equal(2, bout.winside);
-        Assert.StartsWith("時間切れ引き分け", Shown("FinishHoldText"));
-        Assert.Null(Shown("win_lose[0]"));
-        Assert.Equal("2分 15秒", Shown("MatchTimeText"));
+        Assert.StartsWith("時間切れ引き分け", Shown("Text_ResultFinish[0]"));
+        Assert.Equal("2分 15秒", Shown("Text_ResultTime[0]"));
+    }
+
+    [Fact]
+    public void LoserOfEveryExchangeRollsForBlood()
+    {
+        Bouts.Exhibition("ClickSingle", new[] { 16 }, new[] { 17 });
+        Click("PushMatchstartButton", "PushMatchModeButton 0");
+        for (int side = 0; side < 2; side++)
+        {
+            // Every move draws blood, and none is countered.
+            foreach (WrestlingMove move in MatchDayStatus.CurMatchStatus.SetWrestlerStr[side, 0].Moves)
+            {
+                move.blood = 100;
+                move.counter = 0;
+            }
+        }
+        Click("PushMatchstartButton");
+        MatchControl match = Script<MatchControl>();
+        while (Scene == "MatchScene")
+        {
+            bool duel = match.DispCtrl == DisplayMode.AutoTurnStart;
+            Click("ClickMainControl");
+            if (duel)
+            {
+                Assert.True(match.Corners[1 - (int)match.CullentTurn.winside].member[0].blood);
+            }
+        }
     }
 
     [Fact]

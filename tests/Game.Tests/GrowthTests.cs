@@ -98,4 +98,30 @@ public class GrowthTests
         Click("PushNextSceneButton");
         Assert.Equal(1, NovelControl.MainCast[0].Moves[0, 0].rank);
     }
+
+    [Fact]
+    public void SignatureMarkFollowsItsMoveAndIsNeverBoughtForNothing()
+    {
+        GrowUpWrestler grow = Open();
+        // A rank change leaves the signature in the specials where it started.
+        Click("PushRankChangeButton", "PushMoveButton 0", "PushMvRankButton 1");
+        Assert.Equal((6, 0), (grow.GrowWr.SPCat, grow.GrowWr.SPMv));
+        Assert.Null(Shown("SPMoveText[0]"));
+
+        Click("PushSPChangeButton", "PushMoveButton 1");
+        Assert.Equal(185, grow.WrAP);
+        Assert.Equal("★", Shown("SPMoveText[1]"));
+        // Picking the signature again, or an empty slot, changes nothing and costs nothing.
+        Click("PushSPChangeButton", "PushMoveButton 1", "PushMoveButton 4", "PushMoveCancelButton");
+        Assert.Equal(185, grow.WrAP);
+        Assert.Equal((0, 1), (grow.GrowWr.SPCat, grow.GrowWr.SPMv));
+        Assert.Null(Shown("SPMoveText[4]"));
+
+        // A lower-ranked move learned in front of the signature pushes it, and its mark, one slot on.
+        Click("PushNewMoveButton", "PushNMoveSelectButton 4", "PushMvRankButton 1", "PushMoveButton 5");
+        Assert.Equal("フロント・ネックロック", Shown("MoveNameText[1]"));
+        Assert.Equal((0, 2), (grow.GrowWr.SPCat, grow.GrowWr.SPMv));
+        Assert.Null(Shown("SPMoveText[1]"));
+        Assert.Equal("★", Shown("SPMoveText[2]"));
+    }
 }

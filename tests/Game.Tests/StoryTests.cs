@@ -45,7 +45,8 @@ public class StoryTests
         Assert.Equal(won ? 50 : 30, NovelControl.GrowthPt[0]);
         Assert.Equal(3, NovelControl.MainCast[0].attack_default[0]);
         Assert.Equal("もっと強くなって、いつかチャンピオンに！", Shown("MainText"));
-        Click("PushMainButton");
+        // The closing lines pass over a "?" line on the way to the title.
+        Assert.True(System.Threading.Tasks.Task.Run(() => Click("PushMainButton")).Wait(10000), "the story hangs on its ? line");
         Assert.Equal("TitleScene", Scene);
     }
 
