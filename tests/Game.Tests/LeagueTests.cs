@@ -109,7 +109,8 @@ public class LeagueTests
         Assert.Equal(8, LeagueStatus.PastDay);
         Assert.Equal("Final", Shown("Text_Zone"));
         string[] result = { Shown("Text_Result[1]"), Shown("Text_Result[8]") };
-        Assert.Equal(MatchDayStatus.TodayMatch[0].winside == 0 ? new[] { "○", "×" } : new[] { "×", "○" }, result);
+        int winside = MatchDayStatus.TodayMatch[0].winside;
+        Assert.Equal(winside == 0 ? new[] { "○", "×" } : winside == 1 ? new[] { "×", "○" } : new[] { "△", "△" }, result);
         LeagueMain main = Script<LeagueMain>();
         Click("PushNextButton");
         Assert.Equal("LeagueScene", Scene);
