@@ -37,11 +37,11 @@ public class NovelPart : MonoBehaviour
 
     public void SetMoveTextData()
     {
-        TextAsset text2;
-        text2 = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset;
+        textAsset = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
         // Move data is loaded here as well as in TournamentSet, because a story match can start
         // from this scene without passing through that one.
-        MatchControl.MvDefault = text2.text.Split('\n');
+        MatchControl.MvDefault = textAsset.text.Split('\n');
     }
 
     // Start is called before the first frame update
@@ -326,10 +326,10 @@ public class NovelPart : MonoBehaviour
     /// </summary>
     public string SetWrestlerText(int dno, int listno)
     {
-        TextAsset text2;
+        TextAsset textAsset;
         string Tx;
-        text2 = Resources.Load("Text/Wrestler_System/" + dno, typeof(TextAsset)) as TextAsset;
-        Tx = text2.text;
+        textAsset = Resources.Load("Text/Wrestler_System/" + dno, typeof(TextAsset)) as TextAsset;
+        Tx = textAsset.text;
         WrDefault = Tx.Split('\n');
 
         return WrDefault[listno];

@@ -29,9 +29,9 @@ public class ShowProfile : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        TextAsset text11;
-        text11 = Resources.Load("Text/WrestlerAtt", typeof(TextAsset)) as TextAsset;
-        CharaAtt = text11.text.Split('\n');
+        TextAsset textAsset;
+        textAsset = Resources.Load("Text/WrestlerAtt", typeof(TextAsset)) as TextAsset;
+        CharaAtt = textAsset.text.Split('\n');
 
         DisplayAtt = new Wrestler_Attribute();
 

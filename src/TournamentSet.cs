@@ -65,9 +65,9 @@ public class TournamentSet : MonoBehaviour
 
     public void SetMoveTextData()
     {
-        TextAsset text2;
-        text2 = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
-        MatchControl.MvDefault = text2.text.Split('\n');
+        TextAsset textAsset;
+        textAsset = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
+        MatchControl.MvDefault = textAsset.text.Split('\n');
     }
 
     // Update is called once per frame
@@ -128,11 +128,11 @@ public class TournamentSet : MonoBehaviour
 
     public void SetSelectButton()
     {
-        TextAsset text2;
-        text2 = Resources.Load("Text/Wrestlername", typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset;
+        textAsset = Resources.Load("Text/Wrestlername", typeof(TextAsset)) as TextAsset;
         // Names are split on '\n' like other files, so a CRLF file leaves a '\r' on each name; the
         // file needs at least 24 lines.
-        Wrestler = text2.text.Split('\n');
+        Wrestler = textAsset.text.Split('\n');
 
         for (int i = 0; i < 24; i++)
         {
@@ -371,9 +371,9 @@ public class TournamentSet : MonoBehaviour
 
     public void SetWrestlerText(int lv)
     {
-        TextAsset text2;
-        text2 = Resources.Load("Text/Wrestler", typeof(TextAsset)) as TextAsset;
-        WrDefault = text2.text.Split('\n');
+        TextAsset textAsset;
+        textAsset = Resources.Load("Text/Wrestler", typeof(TextAsset)) as TextAsset;
+        WrDefault = textAsset.text.Split('\n');
     }
 
     /// <summary>

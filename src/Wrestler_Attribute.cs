@@ -42,8 +42,8 @@ public class Wrestler_Attribute
         favoilte = wdata[10];
         about = wdata[11];
 
-        string Dt;
-        Dt = "Image/Wrestler/Profile/wrestler" + ID;
-        wrimage = Resources.Load(Dt, typeof(Sprite)) as Sprite;
+        string path;
+        path = "Image/Wrestler/Profile/wrestler" + ID;
+        wrimage = Resources.Load(path, typeof(Sprite)) as Sprite;
     }
 }
