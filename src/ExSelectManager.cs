@@ -33,8 +33,7 @@ public class ExSelectManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        TextAsset textAsset = new TextAsset();
-        textAsset = Resources.Load("Text/Wrestlername") as TextAsset;
+        TextAsset textAsset = Resources.Load("Text/Wrestlername") as TextAsset;
 
         string s = textAsset.text;
         // Split on '\n' only, so a file saved with CRLF leaves a trailing '\r' on each name; the
@@ -56,8 +55,7 @@ public class ExSelectManager : MonoBehaviour
     }
 
     public void SetMoveTextData(){
-        TextAsset textAsset = new TextAsset();
-        textAsset = Resources.Load("Text/MoveSet") as TextAsset;
+        TextAsset textAsset = Resources.Load("Text/MoveSet") as TextAsset;
         // MoveSet is loaded once at start into a static shared with match code.
         MatchControl.MvDefault = textAsset.text.Split('\n');            
     }
@@ -304,8 +302,7 @@ public class ExSelectManager : MonoBehaviour
     }
 
     public void SetWrestlerText(int lv){
-        TextAsset textAsset = new TextAsset();
-        textAsset = Resources.Load("Text/Wrestler") as TextAsset;
+        TextAsset textAsset = Resources.Load("Text/Wrestler") as TextAsset;
 
         string s = textAsset.text;
         WrDefault = s.Split('\n');

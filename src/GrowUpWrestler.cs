@@ -99,14 +99,12 @@ public class GrowUpWrestler : MonoBehaviour {
     }
 
     public void SetWrestlerText() {
-        TextAsset textAsset_wrestler = new TextAsset();
-        textAsset_wrestler = Resources.Load("Text/Wrestler", typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset_wrestler = Resources.Load("Text/Wrestler", typeof(TextAsset)) as TextAsset;
         WrDefault = textAsset_wrestler.text.Split('\n');
         DefaultWrestlerString = WrDefault[0];
     }
     public void SetMoveTextData() {
-        TextAsset textAsset_move = new TextAsset();
-        textAsset_move = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset_move = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
         MatchControl.MvDefault = textAsset_move.text.Split('\n');
     }
     public void SettingWrestler() {

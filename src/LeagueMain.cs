@@ -63,7 +63,6 @@ public class LeagueMain : MonoBehaviour
         }
         // Team i goes to group i/8, slot i%8. For example, team 11 becomes slot 3 of group 1.
         for(int i = 0; i < LeagueStatus.Teams; i++) {
-            LeagueStatus.LeagueZone[i/8].Participants[i%8] = new Team();
             LeagueStatus.LeagueZone[i/8].Participants[i%8] = LeagueDefault.TeamList[i];
         }
         for(int i = 0; i < LeagueStatus.Teams/8; i++) {

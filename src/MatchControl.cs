@@ -139,8 +139,7 @@ public class MatchControl : MonoBehaviour
     }
 
     public void SetMoveTextData(){
-        var textAsset = new TextAsset();
-        textAsset = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
+        var textAsset = Resources.Load("Text/MoveSet", typeof(TextAsset)) as TextAsset;
         // Split on '\n' makes the line number the move ID.
         MvDefault = textAsset.text.Split('\n');
     }
@@ -864,7 +863,6 @@ public class MatchControl : MonoBehaviour
         PrWr1 = Corners[(int)si].member[1];
         MyRate = MyWr.HP*100/MyWr.Max_HP;
         PrRate1 = PrWr1.HP*100/PrWr1.Max_HP;
-        PrWr2 = new Wrestler();
         PrRate2 = 0;
         if(Corners[(int)si].num==3){
             PrWr2 = Corners[(int)si].member[2];

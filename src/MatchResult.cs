@@ -25,10 +25,8 @@ public class MatchResult : MonoBehaviour
             AutoCover.SetActive(true);
         }
         //直近の対戦結果を受け取って、レスラー名を用意して、対戦相手をプラチナム座標に配置
-        TextAsset tex = new TextAsset();
-        tex = Resources.Load("Text/Wrestlername", typeof(TextAsset)) as TextAsset;	
-		string[] name = new string[24];
-		name = tex.text.Split('\n');
+        TextAsset tex = Resources.Load("Text/Wrestlername", typeof(TextAsset)) as TextAsset;	
+		string[] name = tex.text.Split('\n');
         this.Wrestler=name;
         //Visual対策用ローカル変数
         

@@ -69,9 +69,8 @@ public class NovelPart : MonoBehaviour
 
         //ストーリー本体のロード
         StoryNumber = NovelControl.StoryNo;
-        TextAsset text = new TextAsset();
         string Tx;
-        text = Resources.Load("Text/Story/" + StoryNumber, typeof(TextAsset)) as TextAsset;
+        TextAsset text = Resources.Load("Text/Story/" + StoryNumber, typeof(TextAsset)) as TextAsset;
         Tx = text.text;
         // Story lines are split on '\n' only, so a file saved with CRLF keeps a trailing '\r' on
         // each line's last field, and the "N" checks then fail.

@@ -390,8 +390,7 @@ public class TournamentSet : MonoBehaviour
             int def = UnityEngine.Random.Range(0, mem);
             int atk = UnityEngine.Random.Range(0, mem);
 
-            // The new Team here is replaced at once; it only serves as swap storage.
-            Team NxtTeam = new Team();
+            Team NxtTeam;
 
             if(SetMode == 2)
             {

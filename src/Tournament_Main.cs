@@ -99,7 +99,6 @@ public class Tournament_Main : MonoBehaviour
         // Matchup[2,1].
         for (int i = 0; i < TournamentStatus.Teams; i++)
         {
-            TournamentStatus.Participants[i] = new Team();
             TournamentStatus.Participants[i] = TournamentDefault.TeamList[i];
             // 並びは、Ａブロック1番、2番、3番……、Ｂブロック1番、2番、3番、・・・、決勝
             // 1回戦は01 vs 23 vs 45　2回戦は（0123） vs (4567)

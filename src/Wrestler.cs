@@ -52,10 +52,8 @@ public class Wrestler{
     //実装メソッド
     //読み込んだ文字列を解析する部分
     public void setparam(string param){
-        // Split replaces this array, so the size given here has no effect; the input must still
-        // contain at least 108 fields because index 107 is read.
-        string[] StrtoInt = new string[109];  //数値に変換するために配列に格納する
-        StrtoInt= param.Split(',');  //解析
+        // The input must contain at least 108 fields because index 107 is read.
+        string[] StrtoInt = param.Split(',');  //数値に変換するために配列に格納する　解析
         //一旦数値に変換しないといけないもの以外はセットする
         name=StrtoInt[0];
         for(int i=0;i<5;i++){

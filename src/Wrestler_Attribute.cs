@@ -24,11 +24,8 @@ public class Wrestler_Attribute
         //wraをカンマ送りで分解し、各要素に格納する。
         //背番号からファイル名を参照して、画像を挿入する
 
-        string[] wdata = new string[11];
-        
-        // Split replaces the preset array; the line needs at least 12 fields, and "about" cannot
-        // contain commas.
-        wdata = wra.Split(',');
+        // The line needs at least 12 fields, and "about" cannot contain commas.
+        string[] wdata = wra.Split(',');
         name = wdata[0];
         birthplace = wdata[1];
         birthday = wdata[2];

@@ -49,10 +49,8 @@ public class WrestlingMove{
 
     //読み込み部分
     public void setparam(string param){
-        // Split replaces this array; a non-empty name needs at least 27 fields since index 26 is
-        // read.
-        string[] StrtoInt = new string[21];  
-        StrtoInt= param.Split(',');  
+        // A non-empty name needs at least 27 fields since index 26 is read.
+        string[] StrtoInt = param.Split(',');
         //名前に""が入っている＝技がない　少なくとも名前文字列の格納場所が空白＝記載忘れ（＆技の番号をして0回避
         if(StrtoInt[0]!=""){
             name=StrtoInt[0];
