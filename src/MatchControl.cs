@@ -132,9 +132,9 @@ public class MatchControl : MonoBehaviour
 
     public void SetRingData(){//リングの初期情報設定
 
-        Mode RedMd = (Mode)System.Enum.ToObject(typeof(Mode), MatchDayStatus.CurMatchStatus.MatchMode[0]);
+        Mode RedMd = (Mode)MatchDayStatus.CurMatchStatus.MatchMode[0];
         MainRing.MatchMode[0] = RedMd;
-        Mode BlueMd = (Mode)System.Enum.ToObject(typeof(Mode), MatchDayStatus.CurMatchStatus.MatchMode[1]);
+        Mode BlueMd = (Mode)MatchDayStatus.CurMatchStatus.MatchMode[1];
         MainRing.MatchMode[1] = BlueMd;
     }
 
@@ -168,7 +168,7 @@ public class MatchControl : MonoBehaviour
     public Card NewCard(Side si){
         Card decidecard = new Card();
         decidecard.categoly = DecideCategoly(si);
-        MvCategoly MyCat = (MvCategoly)System.Enum.ToObject(typeof(MvCategoly), decidecard.categoly);
+        MvCategoly MyCat = (MvCategoly)decidecard.categoly;
         decidecard.rank = DecideRank(MyCat);
         decidecard.reveal = DecideReveal(MainRing.MatchMode[(int)si]);
         return decidecard;
@@ -2506,7 +2506,7 @@ public class MatchControl : MonoBehaviour
                 if(CullentTurn.selectcard[i].categoly == (int)MvCategoly.Tag){
                     Corners[i].holdtag = false;
                 }
-                Side CardSet = (Side)System.Enum.ToObject(typeof(Side), i);
+                Side CardSet = (Side)i;
                 Corners[i].mycard[CullentTurn.selectcardID[i]] = NewCard(CardSet);
             }
     }
