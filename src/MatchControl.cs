@@ -928,8 +928,8 @@ public class MatchControl : MonoBehaviour
             }else if(cd.categoly == (int)MvCategoly.Other){
                 matchup += MyWr.physical[4]-OppWr.physical[4];
             }
-            // Category 1 cards are marked down near the ropes: -1 at ±1 and -3 at ±2.
-            if(cd.categoly == 1){
+            // Submission cards are marked down near the ropes: -1 at ±1 and -3 at ±2.
+            if(cd.categoly == (int)MvCategoly.Submission){
                 if(MainRing.position == -1 || MainRing.position == 1){
                     matchup -= 1;
                 }else if(MainRing.position == -2 || MainRing.position == 2){
@@ -1313,7 +1313,7 @@ public class MatchControl : MonoBehaviour
         
          //ダメージが入るなら各補正をかける
          if(dmg > 0){
-            if(thisturn.selectcard[(int)anside].categoly == 6){//特殊攻撃
+            if(thisturn.selectcard[(int)anside].categoly == (int)MvCategoly.Special){//特殊攻撃
                     dmg += 40;
                 }
                 dmg += Corners[(int)anside].member[0].physical[0];
@@ -1334,7 +1334,7 @@ public class MatchControl : MonoBehaviour
         dmg += rank * add;
          //ダメージが入るなら各補正をかける
          if(dmg > 0){
-            if(thisturn.selectcard[(int)anside].categoly == 6){//特殊攻撃
+            if(thisturn.selectcard[(int)anside].categoly == (int)MvCategoly.Special){//特殊攻撃
                     dmg += 15;
                 }
                 dmg += Corners[(int)anside].member[0].physical[0];
@@ -1355,7 +1355,7 @@ public class MatchControl : MonoBehaviour
         dmg += rank * add;
          //ダメージが入るなら各補正をかける
          if(dmg > 0){
-            if(thisturn.selectcard[(int)anside].categoly == 6){//特殊攻撃
+            if(thisturn.selectcard[(int)anside].categoly == (int)MvCategoly.Special){//特殊攻撃
                     dmg += 15;
                 }
                 dmg += Corners[(int)anside].member[0].physical[0];
@@ -2184,7 +2184,7 @@ public class MatchControl : MonoBehaviour
         int rnd = Random.Range(1,101);//1から100の数字
         int para =0;
         int tyu = 0;
-        if(parts == 0){
+        if(parts == (int)Body.Head){
             para = 3;
             tyu = 2;
         }else{
