@@ -66,8 +66,8 @@ public class ExSelectManager : MonoBehaviour
 
         // Side 0 and side 1 get different modes, and the viewing mode is locked for the
         // exhibition.
-        ExMatchStatus.MatchMode[0] = 0;
-        ExMatchStatus.MatchMode[1] = 1;
+        ExMatchStatus.MatchMode[0] = (int)Mode.Manual;
+        ExMatchStatus.MatchMode[1] = (int)Mode.Auto;
         ExMatchStatus.WatchModeChangeable = false;
 
         Wrestler[,] set_wrestler = new Wrestler[2,3];

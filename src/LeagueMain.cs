@@ -357,8 +357,8 @@ public class LeagueMain : MonoBehaviour
             MatchDayStatus.TodayMatch[i] = new MatchStatus();
             MatchDayStatus.TodayMatch[i].MatchType[0] = LeagueStatus.Type;
             MatchDayStatus.TodayMatch[i].MatchType[1] = LeagueStatus.Type;
-            MatchDayStatus.TodayMatch[i].MatchMode[0] = 1;
-            MatchDayStatus.TodayMatch[i].MatchMode[1] = 1;
+            MatchDayStatus.TodayMatch[i].MatchMode[0] = (int)Mode.Auto;
+            MatchDayStatus.TodayMatch[i].MatchMode[1] = (int)Mode.Auto;
             MatchDayStatus.TodayMatch[i].WatchMode = false;
             MatchDayStatus.TodayMatch[i].WatchModeChangeable = true;
             // The turn limit grows with team size: 40, 60 or 80 turns.

@@ -111,20 +111,20 @@ public class MatchStart : MonoBehaviour
     //マッチモードボタン
     public void PushMatchModeButton(int i){
         //数値確認
-        if(MatchDayStatus.CurMatchStatus.MatchMode[i] ==0){
+        if(MatchDayStatus.CurMatchStatus.MatchMode[i] ==(int)Mode.Manual){
             //マニュアルの場合
-            MatchDayStatus.CurMatchStatus.MatchMode[i] =1;
+            MatchDayStatus.CurMatchStatus.MatchMode[i] =(int)Mode.Auto;
             MMButTextChange(i);
         }
         else{
              //オートの場合
-            MatchDayStatus.CurMatchStatus.MatchMode[i] =0;
+            MatchDayStatus.CurMatchStatus.MatchMode[i] =(int)Mode.Manual;
             MMButTextChange(i);
         }
     }
 
     public void MMButTextChange(int si){
-        if(MatchDayStatus.CurMatchStatus.MatchMode[si] ==0){
+        if(MatchDayStatus.CurMatchStatus.MatchMode[si] ==(int)Mode.Manual){
             MMButtonText[si].GetComponent<Text>().text = "マニュアル";
         }
         else{

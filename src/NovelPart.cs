@@ -286,8 +286,8 @@ public class NovelPart : MonoBehaviour
         MatchDayStatus.TodayMatch[0] = new MatchStatus();
         MatchDayStatus.TodayMatch[0].MatchType[0] = int.Parse(LineStr[4]);
         MatchDayStatus.TodayMatch[0].MatchType[1] = int.Parse(LineStr[4]);
-        MatchDayStatus.TodayMatch[0].MatchMode[0] = 0;
-        MatchDayStatus.TodayMatch[0].MatchMode[1] = 1;
+        MatchDayStatus.TodayMatch[0].MatchMode[0] = (int)Mode.Manual;
+        MatchDayStatus.TodayMatch[0].MatchMode[1] = (int)Mode.Auto;
 
         for (int j = 0; j < 2; j++)
         {

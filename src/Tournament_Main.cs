@@ -529,8 +529,8 @@ public class Tournament_Main : MonoBehaviour
             MatchDayStatus.TodayMatch[i] = new MatchStatus();
             MatchDayStatus.TodayMatch[i].MatchType[0] = TournamentStatus.Type;
             MatchDayStatus.TodayMatch[i].MatchType[1] = TournamentStatus.Type;
-            MatchDayStatus.TodayMatch[i].MatchMode[0] = 1;
-            MatchDayStatus.TodayMatch[i].MatchMode[1] = 1;
+            MatchDayStatus.TodayMatch[i].MatchMode[0] = (int)Mode.Auto;
+            MatchDayStatus.TodayMatch[i].MatchMode[1] = (int)Mode.Auto;
             MatchDayStatus.TodayMatch[i].WatchMode = false;
             MatchDayStatus.TodayMatch[i].WatchModeChangeable = true;
 
