@@ -475,7 +475,7 @@ public class GrowUpWrestler : MonoBehaviour {
             else
                 RankButtonValid[i] = false;
 
-            if (CullentCat < 5) {
+            if (CullentCat < (int)MvCategoly.Other) {
                 if (i >= GrowWr.attack[CullentCat]) {
                     RankButtonValid[i] = false;
                 }
@@ -595,12 +595,12 @@ public class GrowUpWrestler : MonoBehaviour {
             }
         }
         else if (SPMoveMode) {
-            // Changing the signature move costs 10 points. The chosen move is also copied into row
-            // 6, slot 0.
-            if ((CullentCat != GrowWr.SPCat || id != GrowWr.SPMv) && CullentCat < 5 && GrowWr.MoveID[CullentCat, id] != 0) {
-                GrowWr.Moves[6, 0] = GrowWr.Moves[CullentCat, id];
-                GrowWr.MoveID[6, 0] = GrowWr.MoveID[CullentCat, id];
-                GrowWr.MoveRank[6, 0] = GrowWr.MoveRank[CullentCat, id];
+            // Changing the signature move costs 10 points. The chosen move is also copied into the
+            // first Special slot.
+            if ((CullentCat != GrowWr.SPCat || id != GrowWr.SPMv) && CullentCat < (int)MvCategoly.Other && GrowWr.MoveID[CullentCat, id] != 0) {
+                GrowWr.Moves[(int)MvCategoly.Special, 0] = GrowWr.Moves[CullentCat, id];
+                GrowWr.MoveID[(int)MvCategoly.Special, 0] = GrowWr.MoveID[CullentCat, id];
+                GrowWr.MoveRank[(int)MvCategoly.Special, 0] = GrowWr.MoveRank[CullentCat, id];
                 RenewSP(CullentCat, id);
                 WrAP -= 10;
                 ModeClear();
