@@ -106,28 +106,27 @@ public class LeagueMain : MonoBehaviour
             if(LeagueStatus.PastDay == 7) {
                 lno = 2; // 決勝
             }
-            // win and lose are only the two Matchup slots, not the outcome. The outcome comes from
-            // winside.
-            int win = LeagueStatus.LeagueZone[lno].Matchup[LeagueStatus.PastDay, tno, 0];
-            int lose = LeagueStatus.LeagueZone[lno].Matchup[LeagueStatus.PastDay, tno, 1];
+            // The two Matchup slots are the red and blue corners; the outcome comes from winside.
+            int red = LeagueStatus.LeagueZone[lno].Matchup[LeagueStatus.PastDay, tno, 0];
+            int blue = LeagueStatus.LeagueZone[lno].Matchup[LeagueStatus.PastDay, tno, 1];
             // 引き分け以外はwinsideは0か1
             if(MatchDayStatus.TodayMatch[i].winside == 0) {
                 // Both cells are written so the table stays mirrored: 2 on one side pairs with 0
                 // on the other, and a draw is 1 and 1.
-                LeagueStatus.LeagueZone[lno].Result[win, lose] = 2; // 勝利は2
-                LeagueStatus.LeagueZone[lno].Result[lose, win] = 0; // 敗北は0
+                LeagueStatus.LeagueZone[lno].Result[red, blue] = 2; // 勝利は2
+                LeagueStatus.LeagueZone[lno].Result[blue, red] = 0; // 敗北は0
             }
             else if(MatchDayStatus.TodayMatch[i].winside == 1) {
-                LeagueStatus.LeagueZone[lno].Result[win, lose] = 0; // 敗北は0
-                LeagueStatus.LeagueZone[lno].Result[lose, win] = 2; // 勝利は2
+                LeagueStatus.LeagueZone[lno].Result[red, blue] = 0; // 敗北は0
+                LeagueStatus.LeagueZone[lno].Result[blue, red] = 2; // 勝利は2
             }
             else {
-                LeagueStatus.LeagueZone[lno].Result[win, lose] = 1; // 引き分けは1
-                LeagueStatus.LeagueZone[lno].Result[lose, win] = 1; // 引き分けは1
+                LeagueStatus.LeagueZone[lno].Result[red, blue] = 1; // 引き分けは1
+                LeagueStatus.LeagueZone[lno].Result[blue, red] = 1; // 引き分けは1
             }
             // Both teams are restored after every bout, whatever the result.
-            RecoverHP(lno, win);
-            RecoverHP(lno, lose);
+            RecoverHP(lno, red);
+            RecoverHP(lno, blue);
         }
     }
 
