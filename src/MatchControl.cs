@@ -1731,16 +1731,16 @@ public class MatchControl : MonoBehaviour
             pos.x = -120;
             pos.y = 125;
             myRectTransform.localPosition = pos;
-            int cat = Corners[0].mycard[id].categoly*10 + Corners[0].mycard[id].rank;
-            RedCardButton[id].GetComponent<Image>().sprite = CardSprite[cat]; 
+            int cardno = Corners[0].mycard[id].categoly*10 + Corners[0].mycard[id].rank;
+            RedCardButton[id].GetComponent<Image>().sprite = CardSprite[cardno]; 
         }else{
             RectTransform myRectTransform = BlueCardButton[id].GetComponent<RectTransform>();
             Vector3 pos = myRectTransform.localPosition;
             pos.x = 120;
             pos.y = 125;
             myRectTransform.localPosition = pos;  
-            int cat = Corners[1].mycard[id].categoly*10 + Corners[1].mycard[id].rank;
-            BlueCardButton[id].GetComponent<Image>().sprite = CardSprite[cat];             
+            int cardno = Corners[1].mycard[id].categoly*10 + Corners[1].mycard[id].rank;
+            BlueCardButton[id].GetComponent<Image>().sprite = CardSprite[cardno];             
       }
     }
 
