@@ -153,13 +153,13 @@ public class MatchResult : MonoBehaviour
     }
 
     //試合時間を計算する。①3分制かと②時間切れかどうかで数字が変わる
-	public string TimeCalc(int place){
+	public string TimeCalc(int matchtime){
 		int min;
 		int sec;
 		if(MatchDayStatus.CurMatchStatus.winside !=2){
 			// A decided bout with turn count n takes between (n-1)*45 and (n-1)*45+44 seconds,
 			// e.g. turn 3 gives 90 to 134 seconds.
-			sec = (place-1) * 45 + Random.Range(0,45);
+			sec = (matchtime-1) * 45 + Random.Range(0,45);
 		}
 		else{
 			// A draw runs the full limit, e.g. LimitTurn 4 gives 180 seconds, shown as 3 and 0.
