@@ -35,10 +35,9 @@ public class ExSelectManager : MonoBehaviour
     {
         TextAsset textAsset = Resources.Load("Text/Wrestlername") as TextAsset;
 
-        string s = textAsset.text;
         // Split on '\n' only, so a file saved with CRLF leaves a trailing '\r' on each name; the
         // file needs at least 24 lines.
-        Wrestler = s.Split('\n');
+        Wrestler = textAsset.text.Split('\n');
         for(int i=0;i<24;i++){
             WrTextWH[i].GetComponent<Text>().text = Wrestler[i];
             WrTextBK[i].GetComponent<Text>().text = Wrestler[i];
@@ -303,8 +302,6 @@ public class ExSelectManager : MonoBehaviour
 
     public void SetWrestlerText(int lv){
         TextAsset textAsset = Resources.Load("Text/Wrestler") as TextAsset;
-
-        string s = textAsset.text;
-        WrDefault = s.Split('\n');
+        WrDefault = textAsset.text.Split('\n');
     }    
 }

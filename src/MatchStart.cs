@@ -29,8 +29,7 @@ public class MatchStart : MonoBehaviour
         }
         //直近の対戦結果を受け取って、レスラー名を用意して、対戦相手をプラチナム座標に配置
         TextAsset tex = Resources.Load("Text/Wrestlername", typeof(TextAsset)) as TextAsset;	
-		string[] name = tex.text.Split('\n');
-        this.Wrestler=name;
+        this.Wrestler=tex.text.Split('\n');
         //Visual対策用ローカル変数
         for(int j=0;j<2;j++){
 			for(int i=0;i<3;i++){

@@ -69,12 +69,10 @@ public class NovelPart : MonoBehaviour
 
         //ストーリー本体のロード
         StoryNumber = NovelControl.StoryNo;
-        string Tx;
         TextAsset text = Resources.Load("Text/Story/" + StoryNumber, typeof(TextAsset)) as TextAsset;
-        Tx = text.text;
         // Story lines are split on '\n' only, so a file saved with CRLF keeps a trailing '\r' on
         // each line's last field, and the "N" checks then fail.
-        StoryLine = Tx.Split('\n');
+        StoryLine = text.text.Split('\n');
 
         //最初のメインボタンから開始
         PushMainButton();
@@ -326,10 +324,8 @@ public class NovelPart : MonoBehaviour
     public string SetWrestlerText(int dno, int listno)
     {
         TextAsset textAsset;
-        string Tx;
         textAsset = Resources.Load("Text/Wrestler_System/" + dno, typeof(TextAsset)) as TextAsset;
-        Tx = textAsset.text;
-        WrDefault = Tx.Split('\n');
+        WrDefault = textAsset.text.Split('\n');
 
         return WrDefault[listno];
 
